@@ -170,12 +170,12 @@ namespace SinhalaNotePad
         private bool PopulateAndShowMainCharacters(int KeyCode)
         {
             int count = 0;
-            // Entry i holds how many choices letter i offers ('a' = 0, 'q' = 16), and must never
-            // exceed strArray[i].Length. For example, 'd' (0x64) gives index 3, which has 5
+            // Entry i holds how many choices letter i offers ('a' = 0, 'q' = 16), and equals
+            // strArray[i].Length. For example, 'd' (0x64) gives index 3, which has 5
             // choices. An entry larger than its row throws IndexOutOfRangeException, which Load
             // reports before cancelling.
             int[] numArray = new int[] { 
-                1, 3, 2, 5, 2, 1, 3, 1, 2, 1, 
+                1, 3, 2, 5, 2, 1, 3, 1, 2, 2, 
                 2, 3, 1, 3, 1, 3, 0, 1, 3, 4, 
                 1, 1, 1, 1, 2, 1
              };
@@ -778,6 +778,7 @@ namespace SinhalaNotePad
                             {
                                 this.lbCharModifiers.SelectedIndex = 13;
                             }
+                            flag = true;
                             break;
 
                         default:

@@ -466,9 +466,11 @@ namespace SinhalaNotePad
 
         private void txtSinglish_KeyDown(object sender, KeyEventArgs e)
         {
-            // Enter on empty or white-space-only input sends nothing.
+            // Enter on empty or white-space-only input sends nothing. A sending Enter is not typed
+            // into the emptied box, where its line break would hide the next word from the map.
             if ((e.KeyCode == Keys.Return) && (!txtSinglish.Text.Trim().Equals("")))
             {
+                e.SuppressKeyPress = true;
                 SendTypedText();
             }
         }

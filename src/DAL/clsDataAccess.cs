@@ -431,10 +431,9 @@ namespace SinhalaNotePad.DAL
                 {
                     DataRow drNew = dsNewSmallDic.Tables[0].NewRow();
                     drNew["ID"] = dr["ID"].ToString();
-                    // Reads the columns SinglishWord and SoundExVal, not SW and SEV. If
-                    // dsDictionary lacks them, the catch reports the error.
-                    drNew["SW"] = dr["SinglishWord"].ToString();
-                    drNew["SEV"] = dr["SoundExVal"].ToString();
+                    // Reads the columns SW and SEV, the ones the dictionary is written with.
+                    drNew["SW"] = dr["SW"].ToString();
+                    drNew["SEV"] = dr["SEV"].ToString();
                     dsNewSmallDic.Tables[0].Rows.Add(drNew); 
                 }
 
