@@ -466,11 +466,11 @@ namespace SinhalaNotePad
 
         private void txtSinglish_KeyDown(object sender, KeyEventArgs e)
         {
-            // Enter on empty or white-space-only input sends nothing. A sending Enter is not typed
-            // into the emptied box, where its line break would hide the next word from the map.
+            // Enter on empty or white-space-only input sends nothing. No Enter is typed into the
+            // box, where its line break would hide the next word from the map.
+            e.SuppressKeyPress = (e.KeyCode == Keys.Return);
             if ((e.KeyCode == Keys.Return) && (!txtSinglish.Text.Trim().Equals("")))
             {
-                e.SuppressKeyPress = true;
                 SendTypedText();
             }
         }

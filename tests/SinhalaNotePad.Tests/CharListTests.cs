@@ -20,7 +20,7 @@ namespace SinhalaNotePad.Tests
         /// <summary>Types ch into the editor and acts on the list it opens.</summary>
         bool Type(char ch, System.Action<dlgSinhalaCharList> act)
         {
-            return WithCharList(() => KeyPress(rtbNotePad, ch), act);
+            return WithDialog<dlgSinhalaCharList>(() => KeyPress(rtbNotePad, ch), act);
         }
 
         static dlgSinhalaCharList OpenList(char ch)
@@ -107,7 +107,7 @@ namespace SinhalaNotePad.Tests
             string[] modifiers = null;
             Message msg = Message.Create(rtbNotePad.Handle, 0x100, (System.IntPtr)Keys.F2, System.IntPtr.Zero);
 
-            WithCharList(() => rtbNotePad.PreProcessMessage(ref msg), dlg =>
+            WithDialog<dlgSinhalaCharList>(() => rtbNotePad.PreProcessMessage(ref msg), dlg =>
             {
                 modifiers = Items(Shown(dlg));
                 KeyDown(Shown(dlg), Keys.Up);
@@ -125,7 +125,7 @@ namespace SinhalaNotePad.Tests
             string[] letters = null;
             using (dlgSinhalaCharList dlg = OpenList('j'))
             {
-                WithCharList(() => dlg.ShowDialog(), d => { letters = Items(Shown(d)); d.DialogResult = DialogResult.Cancel; });
+                WithDialog<dlgSinhalaCharList>(() => dlg.ShowDialog(), d => { letters = Items(Shown(d)); d.DialogResult = DialogResult.Cancel; });
             }
             Assert.Equal(new[] { "ජ", "ඣ" }, letters);
         }
@@ -139,7 +139,7 @@ namespace SinhalaNotePad.Tests
                 string strSelected = null;
                 using (dlgSinhalaCharList dlg = OpenList('m'))
                 {
-                    WithCharList(() => dlg.ShowDialog(), d =>
+                    WithDialog<dlgSinhalaCharList>(() => dlg.ShowDialog(), d =>
                     {
                         KeyDown(Shown(d), pair.Item1);
                         KeyDown(Shown(d), Keys.Return);
@@ -157,7 +157,7 @@ namespace SinhalaNotePad.Tests
             {
                 using (dlgSinhalaCharList dlg = OpenList('m'))
                 {
-                    WithCharList(() => dlg.ShowDialog(), d => KeyDown(Shown(d), key));
+                    WithDialog<dlgSinhalaCharList>(() => dlg.ShowDialog(), d => KeyDown(Shown(d), key));
                     Assert.Equal(DialogResult.OK, dlg.DialogResult);
                     Assert.Equal("\0", dlg.SelectedSinChar);
                 }

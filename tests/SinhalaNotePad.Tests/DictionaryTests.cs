@@ -1,5 +1,6 @@
 using System.Data;
 using System.Drawing;
+using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using SinhalaNotePad.Common;
@@ -77,6 +78,25 @@ namespace SinhalaNotePad.Tests
             Assert.Equal(new[] { "21", "22" }, DictionaryRows().Skip(20).Select(r => r["ID"]));
             rtbNotePad.Select(7, 0);
             Assert.False(RightClick(rtbNotePad).Single().Enabled);
+        }
+
+        [Fact]
+        public void ReIndexAsksThenNumbersTheWordsInOrderOfSoundValue()
+        {
+            frmNotePad notepad = ShowNotePad();
+            RightClick(Editor(notepad, "ලමය", 1)).Single(i => i.Text == "Add to dictionary").PerformClick();
+            ToolStripItem mnuReIndex = ((ToolStripMenuItem)notepad.MainMenuStrip.Items["mnuDictionary"]).DropDownItems["mnuReIndex"];
+            byte[] before = File.ReadAllBytes(clsGlobal.glbSinglisDictionaryFile);
+
+            Assert.True(WithDialog<Form>(() => mnuReIndex.PerformClick(), box => box.DialogResult = DialogResult.Cancel));
+            Assert.Equal(before, File.ReadAllBytes(clsGlobal.glbSinglisDictionaryFile));
+
+            Assert.True(WithDialog<Form>(() => mnuReIndex.PerformClick(), box => box.DialogResult = DialogResult.OK));
+            DataRow[] rows = DictionaryRows();
+            Assert.Equal(Enumerable.Range(1, 21).Select(i => i.ToString()), rows.Select(r => r["ID"]));
+            Assert.Equal(rows.Select(r => (string)r["SEV"]).OrderBy(v => v, System.StringComparer.Ordinal), rows.Select(r => r["SEV"]));
+            // The word added last, as ID 21, now stands beside the word of the same sound value.
+            Assert.Equal(new[] { "lamayaa", "lamaya" }, rows.Skip(9).Take(2).Select(r => r["SW"]));
         }
 
         [Fact]

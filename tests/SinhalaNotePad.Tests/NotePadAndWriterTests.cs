@@ -48,9 +48,10 @@ namespace SinhalaNotePad.Tests
             Assert.Equal("අම්ම කොහොමද ", Find<RichTextBox>(notepad, "rtbNotePad").Text);
             Assert.Equal("", txtSinglish.Text);
 
-            // Enter on an empty or blank box sends nothing.
+            // Enter on an empty or blank box sends nothing, and is not typed either.
+            Assert.True(KeyDown(txtSinglish, Keys.Return).SuppressKeyPress);
             txtSinglish.Text = "  ";
-            KeyDown(txtSinglish, Keys.Return);
+            Assert.True(KeyDown(txtSinglish, Keys.Return).SuppressKeyPress);
             Assert.Equal("අම්ම කොහොමද ", Find<RichTextBox>(notepad, "rtbNotePad").Text);
         }
 

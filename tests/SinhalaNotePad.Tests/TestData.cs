@@ -68,11 +68,11 @@ namespace SinhalaNotePad.Tests
         }
 
         /// <summary>
-        /// Runs open, which shows the character list modally, and act on the list once it is on
-        /// screen. Returns whether a list was shown; an exception in act is thrown after the
-        /// dialog has closed.
+        /// Runs open, which shows a modal dialog of type T (the character list, or a message box
+        /// as a Form), and acts on it once it is on screen. Returns whether a dialog was shown;
+        /// an exception in act is thrown after the dialog has closed.
         /// </summary>
-        protected static bool WithCharList(Action open, Action<dlgSinhalaCharList> act)
+        protected static bool WithDialog<T>(Action open, Action<T> act) where T : Form
         {
             Exception error = null;
             bool blShown = false;
@@ -82,7 +82,7 @@ namespace SinhalaNotePad.Tests
                 timer.Interval = 50;
                 timer.Tick += delegate
                 {
-                    dlgSinhalaCharList dlg = Application.OpenForms.OfType<dlgSinhalaCharList>().FirstOrDefault();
+                    T dlg = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Modal);
                     if (dlg == null || !dlg.Visible || ++intTicks < 3)
                         return;
                     timer.Stop();
