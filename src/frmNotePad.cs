@@ -13,7 +13,8 @@ namespace SinhalaNotePad
 {
     public partial class frmNotePad : Form
     {
-        clsDataAccess clsDA;
+        // Serves only the dictionary, which is the same for every character map, so it loads no map.
+        clsDataAccess clsDA = new clsDataAccess();
         clsCommon clsCom;
 
         // The word that the editor's right-click menu was built for.
@@ -38,7 +39,8 @@ namespace SinhalaNotePad
         {
             try
             {
-                DataSet dsCharMaps = new clsDataAccess().GetCharacterMapsDS();
+                clsDA.InitDSDictionary();
+                DataSet dsCharMaps = clsDA.GetCharacterMapsDS();
                 foreach (DataRow dr in dsCharMaps.Tables[0].Rows)
                 {
                     cmbCharMaps.Items.Add(dr["MapName"].ToString());
@@ -57,9 +59,7 @@ namespace SinhalaNotePad
             {
                 // The map's name is also the editor's font family, as in frmSinglishWritter.
                 rtbNotePad.Font = new Font(cmbCharMaps.Text, 15.00f);
-                clsDA = new clsDataAccess(cmbCharMaps.Text);
                 clsCom = new clsCommon(cmbCharMaps.Text);
-                clsDA.InitDSDictionary();
             }
             catch (Exception ex)
             {
