@@ -11,16 +11,16 @@ namespace SinhalaNotePad
         [STAThread]
         static void Main()
         {
-            // Any exception that reaches here ends the application silently, with no message
-            // shown.
+            // Any exception that reaches here ends the application, after its message is shown.
             try
             {
                 Application.EnableVisualStyles();
                 Application.SetCompatibleTextRenderingDefault(false);
                 Application.Run(new frmNotePad());
             }
-            catch
+            catch (Exception ex)
             {
+                Messages.clsMessages.ShowErrorMsg(ex.ToString());
             }
         }
     }

@@ -644,14 +644,14 @@ namespace SinhalaNotePad
                             break;
 
                         case Keys.U:
-                            if (this.lbCharModifiers.Items.Count >= 6)
+                            if (this.lbCharModifiers.Items.Count >= 10)
                             {
                                 this.lbCharModifiers.SelectedIndex = 9;
                             }
                             break;
 
                         case Keys.Y:
-                            if (this.lbCharModifiers.Items.Count >= 12)
+                            if (this.lbCharModifiers.Items.Count >= 14)
                             {
                                 this.lbCharModifiers.SelectedIndex = 13;
                             }
@@ -758,7 +758,7 @@ namespace SinhalaNotePad
                             break;
 
                         case Keys.R:
-                            if (this.lbCharModifiers.Items.Count >= 14)
+                            if (this.lbCharModifiers.Items.Count >= 16)
                             {
                                 this.lbCharModifiers.SelectedIndex = 15;
                             }
@@ -766,7 +766,7 @@ namespace SinhalaNotePad
                             break;
 
                         case Keys.U:
-                            if (this.lbCharModifiers.Items.Count >= 6)
+                            if (this.lbCharModifiers.Items.Count >= 10)
                             {
                                 this.lbCharModifiers.SelectedIndex = 9;
                             }
@@ -774,7 +774,7 @@ namespace SinhalaNotePad
                             break;
 
                         case Keys.Y:
-                            if (this.lbCharModifiers.Items.Count >= 12)
+                            if (this.lbCharModifiers.Items.Count >= 14)
                             {
                                 this.lbCharModifiers.SelectedIndex = 13;
                             }
@@ -803,8 +803,9 @@ namespace SinhalaNotePad
                     }
                 }
             }
-            catch
+            catch (Exception exception)
             {
+                Messages.clsMessages.ShowErrorMsg(exception.ToString());
             }
         }
 
@@ -1020,8 +1021,7 @@ namespace SinhalaNotePad
         {
             try
             {
-                this.flFontSize *= this.flZoomFactor;
-                Font font = new Font(this.strFontName, this.flFontSize, FontStyle.Bold);
+                Font font = new Font(this.strFontName, this.flFontSize * this.flZoomFactor, FontStyle.Bold);
                 this.lbCharModifiers.Font = font;
                 this.lbMainChars.Font = font;
                 // The form height follows the list height after the font change.

@@ -69,8 +69,8 @@ namespace SinhalaNotePad
 
                 // Greedy longest-prefix match: try the whole remaining word first, then one letter
                 // shorter, until the map returns a code. An empty word skips the loop and yields
-                // "". If no prefix of the remainder matches, the loop runs out and those letters
-                // are dropped silently.
+                // "". If no prefix of the remainder matches, its first letter is kept as typed and
+                // the rest is matched again.
                 for (i = SinglishWord.Length - 1; i >= 0; i--)
                 {
                     strSinWord = SinglishWord.Substring(0, i + 1);
@@ -95,6 +95,12 @@ namespace SinhalaNotePad
                             // Whole word consumed; i-- then makes i -1 and ends the loop.
                             i = 0;
                         }
+                    }
+                    else if (i == 0)
+                    {
+                        str.Append(SinglishWord[0]);
+                        SinglishWord = SinglishWord.Substring(1);
+                        i = SinglishWord.Length;
                     }
                 }
 
@@ -129,8 +135,8 @@ namespace SinhalaNotePad
         {
             clsSecurity objSec = new clsSecurity();
             TextReader txtReader;
-            // This always resets the size to 15, whatever the Sinhala font size box shows.
-            Font fntTextBox = new Font(cmbCharMaps.Text, 15.00f, FontStyle.Bold);
+            // The size is the one the Sinhala font size box shows (15 from Load).
+            Font fntTextBox = new Font(cmbCharMaps.Text, float.Parse(cmbSinFontSize.Text.ToString()), FontStyle.Bold);
             rtbSinChars.Font = fntTextBox;
             txtSinChars.Font = fntTextBox;
 
@@ -579,7 +585,7 @@ namespace SinhalaNotePad
                 MessageBox.Show(users.Count.ToString());
                 cmbSkypeCallerIDs.Items.Clear();
 
-                for (int i = 1; i < users.Count; i++)
+                for (int i = 1; i <= users.Count; i++)
                 {
                     SKYPE4COMLib.User user = users[i];
                     cmbSkypeCallerIDs.Items.Add(user.Handle.ToString());
@@ -612,10 +618,10 @@ namespace SinhalaNotePad
         private void CreateSkypeChat()
         {
             string strSkypeUser = cmbSkypeCallerIDs.Text;
-            // The item text must contain '-'. The id is the text between the first and second '-',
-            // with parentheses removed: "A-(b)-c" gives "b". Without a '-', this throws and the
-            // caller clears the chat label.
-            string id = strSkypeUser.Split('-')[1].ToString();
+            // The item text is "Full Name-(handle)". The id is the text after the first "-(", with
+            // parentheses removed: "A-B-(c)" gives "c". Without a "-(", this throws and the caller
+            // clears the chat label.
+            string id = strSkypeUser.Split(new string[] { "-(" }, StringSplitOptions.None)[1].ToString();
 
             id = id.Replace("(", "");
             id = id.Replace(")", "");

@@ -383,9 +383,9 @@ namespace SinhalaNotePad.DAL
                     if (!PreviousWord.Equals(result[i]["SW"].ToString()))
                     {
                         dr = dsNewIndexed.Tables[0].NewRow();
-                        // The ID comes from the position in the sorted list. Skipped duplicates
-                        // leave gaps in the numbering.
-                        dr["ID"] = i + 1;
+                        // The ID follows the rows kept so far, so skipped duplicates leave no gaps
+                        // in the numbering.
+                        dr["ID"] = dsNewIndexed.Tables[0].Rows.Count + 1;
                         dr["SW"] = result[i]["SW"].ToString();
                         dr["SEV"] = result[i]["SEV"].ToString();
                         dsNewIndexed.Tables[0].Rows.Add(dr);

@@ -148,6 +148,17 @@ namespace SinhalaNotePad.Tests
                 }
                 Assert.Equal(pair.Item2, strSelected);
             }
+
+            // The vowel a has 6 forms, too few for U's, so U keeps the first form selected.
+            using (dlgSinhalaCharList dlg = OpenList('a'))
+            {
+                WithDialog<dlgSinhalaCharList>(() => dlg.ShowDialog(), d =>
+                {
+                    KeyDown(Shown(d), Keys.U);
+                    KeyDown(Shown(d), Keys.Return);
+                });
+                Assert.Equal("අ", dlg.SelectedSinChar);
+            }
         }
 
         [Fact]

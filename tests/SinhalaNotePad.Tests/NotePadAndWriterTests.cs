@@ -40,6 +40,10 @@ namespace SinhalaNotePad.Tests
             frmSinglishWritter writer = OpenWriter(notepad);
             TextBox txtSinglish = Find<TextBox>(writer, "txtSinglish");
 
+            // A letter with no map entry stays as typed, and the letters after it are converted.
+            txtSinglish.Text = "amma,thaaththa";
+            Assert.Equal("අම්ම,තාත්ත ", Find<RichTextBox>(writer, "rtbSinChars").Text);
+
             txtSinglish.Text = "amma kohomadha";
             Assert.Equal("අම්ම කොහොමද ", Find<RichTextBox>(writer, "rtbSinChars").Text);
 
@@ -94,6 +98,22 @@ namespace SinhalaNotePad.Tests
             Assert.Equal(new[] { "other.friend\tඅම්ම " }, File.ReadAllLines(strChats));
             Assert.Equal("අම්ම ", Find<RichTextBox>(notepad, "rtbNotePad").Text);
             File.Delete(strChats);
+
+            // A hyphen in a friend's name does not cut the handle.
+            string strFriends = Path.Combine(Path.GetDirectoryName(strChats), "SkypeFriends.txt");
+            string strSample = File.ReadAllText(strFriends);
+            try
+            {
+                File.AppendAllText(strFriends, "Anne-Marie Perera,anne.perera\n");
+                Find<CheckBox>(writer, "chkSendToSkype").Checked = false;
+                Find<CheckBox>(writer, "chkSendToSkype").Checked = true;
+                cmbSkypeCallerIDs.SelectedIndex = 2;
+                Assert.Equal("Current skype user id: anne.perera", Find<Label>(writer, "lblSkypeChatUser").Text);
+            }
+            finally
+            {
+                File.WriteAllText(strFriends, strSample);
+            }
         }
 
         [Fact]
