@@ -133,31 +133,21 @@ namespace SinhalaNotePad.Tests
         [Fact]
         public void ShortcutKeysSelectTheirSuffixInTheForms()
         {
-            var expected = new[] { (Keys.A, "මා"), (Keys.I, "මි"), (Keys.E, "මෙ"), (Keys.U, "මු"), (Keys.O, "මො"), (Keys.Y, "මෞ"), (Keys.R, "ම්‍ර") };
-            foreach (var pair in expected)
+            // The vowel a has 6 forms, too few for U's, so U keeps the first form selected.
+            var expected = new[] { ('m', Keys.A, "මා"), ('m', Keys.I, "මි"), ('m', Keys.E, "මෙ"), ('m', Keys.U, "මු"), ('m', Keys.O, "මො"), ('m', Keys.Y, "මෞ"), ('m', Keys.R, "ම්‍ර"), ('a', Keys.U, "අ") };
+            foreach (var entry in expected)
             {
                 string strSelected = null;
-                using (dlgSinhalaCharList dlg = OpenList('m'))
+                using (dlgSinhalaCharList dlg = OpenList(entry.Item1))
                 {
                     WithDialog<dlgSinhalaCharList>(() => dlg.ShowDialog(), d =>
                     {
-                        KeyDown(Shown(d), pair.Item1);
+                        KeyDown(Shown(d), entry.Item2);
                         KeyDown(Shown(d), Keys.Return);
                     });
                     strSelected = dlg.SelectedSinChar;
                 }
-                Assert.Equal(pair.Item2, strSelected);
-            }
-
-            // The vowel a has 6 forms, too few for U's, so U keeps the first form selected.
-            using (dlgSinhalaCharList dlg = OpenList('a'))
-            {
-                WithDialog<dlgSinhalaCharList>(() => dlg.ShowDialog(), d =>
-                {
-                    KeyDown(Shown(d), Keys.U);
-                    KeyDown(Shown(d), Keys.Return);
-                });
-                Assert.Equal("අ", dlg.SelectedSinChar);
+                Assert.Equal(entry.Item3, strSelected);
             }
         }
 
