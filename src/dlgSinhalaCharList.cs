@@ -11,8 +11,8 @@ namespace SinhalaNotePad
     /// </summary>
     public class dlgSinhalaCharList : Form
     {
-        private System.Drawing.Point p1 = Point.Empty;
-        private DAL.clsDataAccess clsObj;
+        private System.Drawing.Point ptCursorPoints = Point.Empty;
+        private DAL.clsDataAccess clsDA;
         private IContainer components;
         private ListBox lbCharModifiers;
         private ListBox lbMainChars;
@@ -34,7 +34,7 @@ namespace SinhalaNotePad
         public dlgSinhalaCharList(Point CursorPoints, int RTBTop, string FontName, string fontSize, float ZoomFactor)
         {
             this.InitializeComponent();
-            this.p1 = CursorPoints;
+            this.ptCursorPoints = CursorPoints;
             this.rtbTop = RTBTop;
             this.strFontName = FontName;
             // float.Parse follows the current culture, so fontSize must use that culture's decimal
@@ -44,9 +44,9 @@ namespace SinhalaNotePad
             // example, "12" with a zoom of 1.5 gives an 18-point font.
             this.flZoomFactor = ZoomFactor;
             this.SetFont();
-            // clsObj is created only here and in the other full constructor. The parameterless
+            // clsDA is created only here and in the other full constructor. The parameterless
             // constructor leaves it null, so any letter lookup throws and Load cancels.
-            this.clsObj = new DAL.clsDataAccess(this.strFontName);
+            this.clsDA = new DAL.clsDataAccess(this.strFontName);
         }
 
         /// <summary>
@@ -56,14 +56,14 @@ namespace SinhalaNotePad
         public dlgSinhalaCharList(Point CursorPoints, int RTBTop, string ListType, string FontName, string fontSize, float ZoomFactor)
         {
             this.InitializeComponent();
-            this.p1 = CursorPoints;
+            this.ptCursorPoints = CursorPoints;
             this.rtbTop = RTBTop;
             this.strCharListType = ListType;
             this.strFontName = FontName;
             this.flFontSize = float.Parse(fontSize);
             this.flZoomFactor = ZoomFactor;
             this.SetFont();
-            this.clsObj = new DAL.clsDataAccess(this.strFontName);
+            this.clsDA = new DAL.clsDataAccess(this.strFontName);
         }
 
 
@@ -79,7 +79,7 @@ namespace SinhalaNotePad
                 // at 0,0, so either one fills the form.
                 this.Width = this.lbCharModifiers.Width;
                 this.Height = this.lbCharModifiers.Height;
-                this.SetBounds(this.p1.X, this.p1.Y, this.Width, this.Height);
+                this.SetBounds(this.ptCursorPoints.X, this.ptCursorPoints.Y, this.Width, this.Height);
                 // "" opens the letter picker for TypedKeyCode, and "M" opens the modifier list.
                 // Any other type closes the dialog at once with Cancel.
                 if (this.strCharListType == "")
@@ -119,13 +119,13 @@ namespace SinhalaNotePad
 
         private bool PopulateAndShowMainCharactersX(int KeyCode)
         {
-            int count = 0;
-            int[] numArray = new int[] { 
+            int intLetterIndex = 0;
+            int[] arChoiceCounts = new int[] { 
                 1, 3, 2, 5, 2, 1, 3, 1, 1, 1, 
                 2, 3, 1, 3, 1, 3, 0, 1, 3, 4, 
                 1, 1, 1, 3, 2, 0
              };
-            char[][] chArray = new char[][] { 
+            char[][] arChoiceChars = new char[][] { 
                 new char[] { 'w' }, new char[] { 'n', 'N', 'U' }, new char[] { 'p', 'P' }, new char[] { 'o', '|', 'O', 'v', 'V' }, new char[] { 'b', 'B' }, new char[] { '*' }, new char[] { '.', '>', 'Õ' }, new char[] { 'y' }, new char[] { 't' }, new char[] { 'c' }, 
                 new char[] { 'l', 'L' }, new char[] { ',', '<', '¿' }, new char[] { 'u' }, new char[] { 'k', 'K', 'x' }, new char[] { 'T' }, new char[] { 'm', 'M', '*' }, new char[0], new char[] { 'r' }, new char[] { 'i', 'I', 'Y' }, new char[] { ';', ':', 'g', 'G' }, 
                 new char[] { 'W' }, new char[] { 'j' }, new char[] { 'j' }, new char[] { '[', '{', 'R' }, new char[] { 'h', 'H' }, new char[0]
@@ -134,20 +134,20 @@ namespace SinhalaNotePad
             {
                 if ((KeyCode >= 0x61) && (KeyCode <= 0x7a))
                 {
-                    count = KeyCode - 0x61;
+                    intLetterIndex = KeyCode - 0x61;
                 }
                 if ((KeyCode >= 0x41) && (KeyCode <= 90))
                 {
-                    count = KeyCode - 0x41;
+                    intLetterIndex = KeyCode - 0x41;
                 }
-                if (numArray[count] > 1)
+                if (arChoiceCounts[intLetterIndex] > 1)
                 {
                     this.lbMainChars.Items.Clear();
-                    int num3 = numArray[count] - 1;
+                    int num3 = arChoiceCounts[intLetterIndex] - 1;
                     int index = 0;
                     while (index <= num3)
                     {
-                        this.lbMainChars.Items.Add(chArray[count][index]);
+                        this.lbMainChars.Items.Add(arChoiceChars[intLetterIndex][index]);
                         index++;
                     }
                     this.lbMainChars.Visible = !this.lbMainChars.Visible;
@@ -155,9 +155,9 @@ namespace SinhalaNotePad
                     this.lbMainChars.Focus();
                     return true;
                 }
-                if (numArray[count] > 0)
+                if (arChoiceCounts[intLetterIndex] > 0)
                 {
-                    this.PopulateListOfCombinations(chArray[count][0].ToString());
+                    this.PopulateListOfCombinations(arChoiceChars[intLetterIndex][0].ToString());
                     this.lbCharModifiers.Visible = true;
                     this.lbCharModifiers.SelectedIndex = 0;
                     this.lbCharModifiers.Focus();
@@ -169,17 +169,17 @@ namespace SinhalaNotePad
 
         private bool PopulateAndShowMainCharacters(int KeyCode)
         {
-            int count = 0;
+            int intLetterIndex = 0;
             // Entry i holds how many choices letter i offers ('a' = 0, 'q' = 16), and equals
-            // strArray[i].Length. For example, 'd' (0x64) gives index 3, which has 5
+            // arChoiceKeys[i].Length. For example, 'd' (0x64) gives index 3, which has 5
             // choices. An entry larger than its row throws IndexOutOfRangeException, which Load
             // reports before cancelling.
-            int[] numArray = new int[] { 
+            int[] arChoiceCounts = new int[] { 
                 1, 3, 2, 5, 2, 1, 3, 1, 2, 2, 
                 2, 3, 1, 3, 1, 3, 0, 1, 3, 4, 
                 1, 1, 1, 1, 2, 1
              };
-            string[][] strArray = new string[][] { 
+            string[][] arChoiceKeys = new string[][] { 
                 new string[] { "a" }, new string[] { "ba", "Ba", "Mba" }, new string[] { "cha", "Cha" }, new string[] { "dha", "Ndha", "Dha", "da", "Da" }, new string[] { "e", "ea" }, new string[] { "fa" }, new string[] { "ga", "Ga", "Nga" }, new string[] { "ha" }, new string[] { "ia", "Ia" }, new string[] { "ja", "Ja" }, 
                 new string[] { "ka", "Ka" }, new string[] { "la", "La", "Lu" }, new string[] { "ma" }, new string[] { "na", "Na", "A" }, new string[] { "oa" }, new string[] { "pa", "Pa", "fa" }, new string[0], new string[] { "r" }, new string[] { "sa", "sha", "Sha" }, new string[] { "tha", "Tha", "ta", "Ta" }, 
                 new string[] { "ua" }, new string[] { "va" }, new string[] { "wa" }, new string[] { "x" }, new string[] { "ya", "Ya" }, new string[] { "z" }
@@ -189,22 +189,22 @@ namespace SinhalaNotePad
             {
                 if ((KeyCode >= 0x61) && (KeyCode <= 0x7a))
                 {
-                    count = KeyCode - 0x61;
+                    intLetterIndex = KeyCode - 0x61;
                 }
                 if ((KeyCode >= 0x41) && (KeyCode <= 90))
                 {
-                    count = KeyCode - 0x41;
+                    intLetterIndex = KeyCode - 0x41;
                 }
                 // With more than one choice the user first picks a letter. With exactly one choice
                 // the picker goes straight to its combinations. With zero choices (for example
                 // 'q') it returns false and Load cancels.
-                if (numArray[count] > 1)
+                if (arChoiceCounts[intLetterIndex] > 1)
                 {
                     this.lbMainChars.Items.Clear();
-                    int num2 = numArray[count] - 1;
+                    int num2 = arChoiceCounts[intLetterIndex] - 1;
                     for (int i = 0; i <= num2; i++)
                     {
-                        this.lbMainChars.Items.Add(this.clsObj.GetSinhalaCharacter(strArray[count][i]));
+                        this.lbMainChars.Items.Add(this.clsDA.GetSinhalaCharacter(arChoiceKeys[intLetterIndex][i]));
                     }
                     // Both lists start hidden in InitializeComponent, so on the first call this
                     // toggle shows the list.
@@ -216,9 +216,9 @@ namespace SinhalaNotePad
                     this.blMainCharFound = true;
                     return true;
                 }
-                if (numArray[count] > 0)
+                if (arChoiceCounts[intLetterIndex] > 0)
                 {
-                    this.PopulateListOfCombinations(strArray[count][0]);
+                    this.PopulateListOfCombinations(arChoiceKeys[intLetterIndex][0]);
                     this.lbCharModifiers.Visible = true;
                     this.lbCharModifiers.SelectedIndex = 0;
                     this.lbCharModifiers.Focus();
@@ -251,7 +251,7 @@ namespace SinhalaNotePad
         {
             set
             {
-                this.p1 = value;
+                this.ptCursorPoints = value;
             }
         }
 
@@ -509,7 +509,7 @@ namespace SinhalaNotePad
 
         private void InitializeComponent()
         {
-            ComponentResourceManager manager = new ComponentResourceManager(typeof(dlgSinhalaCharList));
+            ComponentResourceManager resources = new ComponentResourceManager(typeof(dlgSinhalaCharList));
             this.lbCharModifiers = new ListBox();
             this.lbMainChars = new ListBox();
             base.SuspendLayout();
@@ -538,7 +538,7 @@ namespace SinhalaNotePad
             base.Controls.Add(this.lbMainChars);
             base.Controls.Add(this.lbCharModifiers);
             base.FormBorderStyle = FormBorderStyle.None;
-            base.Icon = (Icon)manager.GetObject("$this.Icon");
+            base.Icon = (Icon)resources.GetObject("$this.Icon");
             base.Name = "dlgSinhalaCharList";
             base.StartPosition = FormStartPosition.CenterParent;
             this.Text = "Characters List";
@@ -683,7 +683,7 @@ namespace SinhalaNotePad
             try
             {
                 string chars = "";
-                bool flag = false;
+                bool blShowCombinations = false;
                 // Confirms the highlighted letter itself, with no vowel sign.
                 if (e.KeyCode == Keys.Return)
                 {
@@ -694,7 +694,7 @@ namespace SinhalaNotePad
                 else if (e.KeyCode == Keys.M)
                 {
                     this.lbMainChars.Visible = false;
-                    this.PopulateListOfCombinations(this.clsObj.GetKeyBoardChars(this.lbMainChars.SelectedItem.ToString()));
+                    this.PopulateListOfCombinations(this.clsDA.GetKeyBoardChars(this.lbMainChars.SelectedItem.ToString()));
                     this.lbCharModifiers.Visible = true;
                     this.lbCharModifiers.SelectedIndex = 0;
                     this.lbCharModifiers.Focus();
@@ -722,7 +722,7 @@ namespace SinhalaNotePad
                     // The combinations are rebuilt from the highlighted letter before the shortcut
                     // indices below are applied, so those indices always refer to this letter's
                     // list.
-                    this.PopulateListOfCombinations(this.clsObj.GetKeyBoardChars(this.lbMainChars.SelectedItem.ToString()));
+                    this.PopulateListOfCombinations(this.clsDA.GetKeyBoardChars(this.lbMainChars.SelectedItem.ToString()));
                     switch (e.KeyCode)
                     {
                         case Keys.A:
@@ -730,7 +730,7 @@ namespace SinhalaNotePad
                             {
                                 this.lbCharModifiers.SelectedIndex = 2;
                             }
-                            flag = true;
+                            blShowCombinations = true;
                             break;
 
                         case Keys.E:
@@ -738,7 +738,7 @@ namespace SinhalaNotePad
                             {
                                 this.lbCharModifiers.SelectedIndex = 7;
                             }
-                            flag = true;
+                            blShowCombinations = true;
                             break;
 
                         case Keys.I:
@@ -746,7 +746,7 @@ namespace SinhalaNotePad
                             {
                                 this.lbCharModifiers.SelectedIndex = 5;
                             }
-                            flag = true;
+                            blShowCombinations = true;
                             break;
 
                         case Keys.O:
@@ -754,7 +754,7 @@ namespace SinhalaNotePad
                             {
                                 this.lbCharModifiers.SelectedIndex = 11;
                             }
-                            flag = true;
+                            blShowCombinations = true;
                             break;
 
                         case Keys.R:
@@ -762,7 +762,7 @@ namespace SinhalaNotePad
                             {
                                 this.lbCharModifiers.SelectedIndex = 15;
                             }
-                            flag = true;
+                            blShowCombinations = true;
                             break;
 
                         case Keys.U:
@@ -770,7 +770,7 @@ namespace SinhalaNotePad
                             {
                                 this.lbCharModifiers.SelectedIndex = 9;
                             }
-                            flag = true;
+                            blShowCombinations = true;
                             break;
 
                         case Keys.Y:
@@ -778,20 +778,20 @@ namespace SinhalaNotePad
                             {
                                 this.lbCharModifiers.SelectedIndex = 13;
                             }
-                            flag = true;
+                            blShowCombinations = true;
                             break;
 
                         default:
                             if (this.strLastPressedKey.ToUpper() == e.KeyCode.ToString())
                             {
-                                flag = true;
+                                blShowCombinations = true;
                             }
                             break;
                     }
-                    // Only keys that set flag switch the view from the letter list to its
-                    // combinations. When the same letter as the one first typed is pressed again,
-                    // the view starts at the bare form, index 0.
-                    if (flag)
+                    // Only keys that set blShowCombinations switch the view from the letter list to
+                    // its combinations. When the same letter as the one first typed is pressed
+                    // again, the view starts at the bare form, index 0.
+                    if (blShowCombinations)
                     {
                         this.lbMainChars.Visible = false;
                         this.lbCharModifiers.Visible = true;
@@ -928,12 +928,12 @@ namespace SinhalaNotePad
             // These are the suffixes appended to the bare consonant. Index 0 ("") gives the
             // consonant itself. The shortcut keys depend on these positions: A→2 "aa", I→5 "i",
             // E→7 "e", U→9 "u", O→11 "o", Y→13 "au", R→15 "ra".
-            string[] numArray = new string[] {
+            string[] arSuffixes = new string[] {
                 "", "a", "aa", "ae", "aae", "i", "ii", "e", "ee", "u", "uu", 
                 "o", "oo", "au", "ai", "ra", "raa", "re", "ree", "ru", "ruu", 
                 "rae", "raae", "ri", "rii", "ro", "roo"
              };
-            string str = "";
+            string strSinChar = "";
             try
             {
                 this.lbCharModifiers.Items.Clear();
@@ -941,8 +941,8 @@ namespace SinhalaNotePad
                 // "I" and "Lu" get no items at all.
                 if (KeyVal == "u")
                 {
-                    this.lbCharModifiers.Items.Add(this.clsObj.GetSinhalaCharacter("u"));
-                    this.lbCharModifiers.Items.Add(this.clsObj.GetSinhalaCharacter("uu"));
+                    this.lbCharModifiers.Items.Add(this.clsDA.GetSinhalaCharacter("u"));
+                    this.lbCharModifiers.Items.Add(this.clsDA.GetSinhalaCharacter("uu"));
                 }
                 else if (((KeyVal != "i") && (KeyVal != "I")) && (KeyVal != "Lu"))
                 {
@@ -954,16 +954,16 @@ namespace SinhalaNotePad
                         KeyVal = KeyVal.Replace("a", "");
                     }
                     // The bound 0x1a (26) covers all 27 suffixes, so it must change whenever
-                    // numArray gains or loses entries.
+                    // arSuffixes gains or loses entries.
                     for (int i = 0; i <= 0x1a; i++)
                     {
                         // Lookups that come back blank are skipped. When that happens, list
-                        // positions no longer match numArray indices, and the letter shortcuts in
+                        // positions no longer match arSuffixes indices, and the letter shortcuts in
                         // the key handlers land on different suffixes.
-                        str = this.clsObj.GetSinhalaCharacter(KeyVal + numArray[i]);
-                        if (!str.Trim().Equals(""))
+                        strSinChar = this.clsDA.GetSinhalaCharacter(KeyVal + arSuffixes[i]);
+                        if (!strSinChar.Trim().Equals(""))
                         {
-                            this.lbCharModifiers.Items.Add(str);
+                            this.lbCharModifiers.Items.Add(strSinChar);
                         }
                     }
                 }
