@@ -130,22 +130,21 @@ namespace SinhalaNotePad
                 new char[] { 'l', 'L' }, new char[] { ',', '<', '¿' }, new char[] { 'u' }, new char[] { 'k', 'K', 'x' }, new char[] { 'T' }, new char[] { 'm', 'M', '*' }, new char[0], new char[] { 'r' }, new char[] { 'i', 'I', 'Y' }, new char[] { ';', ':', 'g', 'G' }, 
                 new char[] { 'W' }, new char[] { 'j' }, new char[] { 'j' }, new char[] { '[', '{', 'R' }, new char[] { 'h', 'H' }, new char[0]
              };
-            if (((KeyCode >= 0x61) && (KeyCode <= 0x7a)) || ((KeyCode >= 0x41) && (KeyCode <= 90)))
+            if (((KeyCode >= 'a') && (KeyCode <= 'z')) || ((KeyCode >= 'A') && (KeyCode <= 'Z')))
             {
-                if ((KeyCode >= 0x61) && (KeyCode <= 0x7a))
+                if ((KeyCode >= 'a') && (KeyCode <= 'z'))
                 {
-                    intLetterIndex = KeyCode - 0x61;
+                    intLetterIndex = KeyCode - 'a';
                 }
-                if ((KeyCode >= 0x41) && (KeyCode <= 90))
+                if ((KeyCode >= 'A') && (KeyCode <= 'Z'))
                 {
-                    intLetterIndex = KeyCode - 0x41;
+                    intLetterIndex = KeyCode - 'A';
                 }
                 if (arChoiceCounts[intLetterIndex] > 1)
                 {
                     this.lbMainChars.Items.Clear();
-                    int num3 = arChoiceCounts[intLetterIndex] - 1;
                     int index = 0;
-                    while (index <= num3)
+                    while (index < arChoiceCounts[intLetterIndex])
                     {
                         this.lbMainChars.Items.Add(arChoiceChars[intLetterIndex][index]);
                         index++;
@@ -171,7 +170,7 @@ namespace SinhalaNotePad
         {
             int intLetterIndex = 0;
             // Entry i holds how many choices letter i offers ('a' = 0, 'q' = 16), and equals
-            // arChoiceKeys[i].Length. For example, 'd' (0x64) gives index 3, which has 5
+            // arChoiceKeys[i].Length. For example, 'd' gives index 3, which has 5
             // choices. An entry larger than its row throws IndexOutOfRangeException, which Load
             // reports before cancelling.
             int[] arChoiceCounts = new int[] { 
@@ -185,15 +184,15 @@ namespace SinhalaNotePad
                 new string[] { "ua" }, new string[] { "va" }, new string[] { "wa" }, new string[] { "x" }, new string[] { "ya", "Ya" }, new string[] { "z" }
              };
             // Upper and lower case map to the same index, so 'D' and 'd' open the same row.
-            if (((KeyCode >= 0x61) && (KeyCode <= 0x7a)) || ((KeyCode >= 0x41) && (KeyCode <= 90)))
+            if (((KeyCode >= 'a') && (KeyCode <= 'z')) || ((KeyCode >= 'A') && (KeyCode <= 'Z')))
             {
-                if ((KeyCode >= 0x61) && (KeyCode <= 0x7a))
+                if ((KeyCode >= 'a') && (KeyCode <= 'z'))
                 {
-                    intLetterIndex = KeyCode - 0x61;
+                    intLetterIndex = KeyCode - 'a';
                 }
-                if ((KeyCode >= 0x41) && (KeyCode <= 90))
+                if ((KeyCode >= 'A') && (KeyCode <= 'Z'))
                 {
-                    intLetterIndex = KeyCode - 0x41;
+                    intLetterIndex = KeyCode - 'A';
                 }
                 // With more than one choice the user first picks a letter. With exactly one choice
                 // the picker goes straight to its combinations. With zero choices (for example
@@ -201,8 +200,7 @@ namespace SinhalaNotePad
                 if (arChoiceCounts[intLetterIndex] > 1)
                 {
                     this.lbMainChars.Items.Clear();
-                    int num2 = arChoiceCounts[intLetterIndex] - 1;
-                    for (int i = 0; i <= num2; i++)
+                    for (int i = 0; i < arChoiceCounts[intLetterIndex]; i++)
                     {
                         this.lbMainChars.Items.Add(this.clsDA.GetSinhalaCharacter(arChoiceKeys[intLetterIndex][i]));
                     }
@@ -288,7 +286,6 @@ namespace SinhalaNotePad
         /// </summary>
         private char GetCharValue(KeyPressEventArgs e)
         {
-            char keyChar;
             switch (e.KeyChar)
             {
                 case ' ':
@@ -468,8 +465,7 @@ namespace SinhalaNotePad
                 case '|':
                     return 'a';
             }
-            keyChar = e.KeyChar;
-            return keyChar;
+            return e.KeyChar;
         }
 
         public int RTBTop
@@ -499,11 +495,9 @@ namespace SinhalaNotePad
                 // TypedKeyCode must be set before the form loads, because Load reads
                 // intTypedKeyCode and the constructors never set it.
                 this.intTypedKeyCode = value;
-                char ch = '\0';
                 // The code is treated as a character value, and its text is what later key presses
                 // are compared against.
-                ch = (char)this.intTypedKeyCode;
-                this.strLastPressedKey = ch.ToString();
+                this.strLastPressedKey = ((char)this.intTypedKeyCode).ToString();
             }
         }
 
@@ -515,26 +509,26 @@ namespace SinhalaNotePad
             base.SuspendLayout();
             this.lbCharModifiers.Font = new Font("Wijeya", 20.25f, FontStyle.Bold, GraphicsUnit.Point, 0);
             this.lbCharModifiers.FormattingEnabled = true;
-            this.lbCharModifiers.ItemHeight = 0x1b;
+            this.lbCharModifiers.ItemHeight = 27;
             this.lbCharModifiers.Location = new Point(-2, 0);
             this.lbCharModifiers.Name = "lbCharModifiers";
-            this.lbCharModifiers.Size = new Size(0x52, 220);
-            this.lbCharModifiers.TabIndex = 0x18;
+            this.lbCharModifiers.Size = new Size(82, 220);
+            this.lbCharModifiers.TabIndex = 24;
             this.lbCharModifiers.Visible = false;
             this.lbCharModifiers.KeyDown += new KeyEventHandler(this.lbCharModifiers_KeyDown);
             this.lbMainChars.Font = new Font("Wijeya", 20.25f, FontStyle.Bold, GraphicsUnit.Point, 0);
             this.lbMainChars.FormattingEnabled = true;
-            this.lbMainChars.ItemHeight = 0x1b;
+            this.lbMainChars.ItemHeight = 27;
             this.lbMainChars.Location = new Point(-2, 0);
             this.lbMainChars.Name = "lbMainChars";
-            this.lbMainChars.Size = new Size(0x52, 220);
-            this.lbMainChars.TabIndex = 0x19;
+            this.lbMainChars.Size = new Size(82, 220);
+            this.lbMainChars.TabIndex = 25;
             this.lbMainChars.Visible = false;
             this.lbMainChars.SelectedIndexChanged += new EventHandler(this.lbMainChars_SelectedIndexChanged);
             this.lbMainChars.KeyDown += new KeyEventHandler(this.lbMainChars_KeyDown);
             base.AutoScaleDimensions = new SizeF(6f, 13f);
             base.AutoScaleMode = AutoScaleMode.Font;
-            base.ClientSize = new Size(0x51, 0xdd);
+            base.ClientSize = new Size(81, 221);
             base.Controls.Add(this.lbMainChars);
             base.Controls.Add(this.lbCharModifiers);
             base.FormBorderStyle = FormBorderStyle.None;
@@ -553,28 +547,23 @@ namespace SinhalaNotePad
             {
                 // Return needs a selected item, because SelectedItem is dereferenced. Trim removes
                 // the padding the modifier list adds for display.
-                string str = this.lbCharModifiers.SelectedItem.ToString();
-                str = str.Trim();
-                this.strSelectedSinChar = str;
+                this.strSelectedSinChar = this.lbCharModifiers.SelectedItem.ToString().Trim();
                 this.lbMainChars.Focus();
                 base.DialogResult = DialogResult.OK;
             }
             else
             {
-                char ch;
                 // Escape and Backspace still close with OK, but the selection is a one-character
                 // string holding '\0'. Callers must check for it instead of relying on Cancel.
                 if ((e.KeyCode == Keys.Escape) || (e.KeyCode == Keys.Back))
                 {
-                    ch = '\0';
-                    this.strSelectedSinChar = ch.ToString();
+                    this.strSelectedSinChar = "\0";
                     this.lbMainChars.Visible = false;
                     base.DialogResult = DialogResult.OK;
                 }
                 else
                 {
-                    Keys keyCode = e.KeyCode;
-                    switch (keyCode)
+                    switch (e.KeyCode)
                     {
                         // Space cycles forward and wraps from the last item back to the first.
                         case Keys.Space:
@@ -661,7 +650,7 @@ namespace SinhalaNotePad
                         // first two items. strLastPressedKey is upper-cased to match the Keys
                         // name. For example, typed 'k' gives "K", which equals Keys.K.ToString().
                         default:
-                            if (this.strLastPressedKey.ToUpper() == keyCode.ToString())
+                            if (this.strLastPressedKey.ToUpper() == e.KeyCode.ToString())
                             {
                                 if (this.lbCharModifiers.SelectedIndex == 1)
                                 {
@@ -682,13 +671,11 @@ namespace SinhalaNotePad
         {
             try
             {
-                string chars = "";
                 bool blShowCombinations = false;
                 // Confirms the highlighted letter itself, with no vowel sign.
                 if (e.KeyCode == Keys.Return)
                 {
-                    chars = this.lbMainChars.SelectedItem.ToString();
-                    this.strSelectedSinChar = chars.Trim();
+                    this.strSelectedSinChar = this.lbMainChars.SelectedItem.ToString().Trim();
                     base.DialogResult = DialogResult.OK;
                 }
                 else if (e.KeyCode == Keys.M)
@@ -712,8 +699,7 @@ namespace SinhalaNotePad
                 }
                 else if ((e.KeyCode == Keys.Escape) || (e.KeyCode == Keys.Back))
                 {
-                    char ch = '\0';
-                    this.strSelectedSinChar = ch.ToString();
+                    this.strSelectedSinChar = "\0";
                     this.lbMainChars.Visible = false;
                     base.DialogResult = DialogResult.OK;
                 }
@@ -817,14 +803,13 @@ namespace SinhalaNotePad
         {
             try
             {
-                char ch = '¿';
                 this.lbCharModifiers.Items.Clear();
                 this.lbCharModifiers.Items.Add(KeyVal);
                 if (KeyVal == "W")
                 {
                     this.lbCharModifiers.Items.Add(KeyVal + "!");
                 }
-                else if (((KeyVal != "b") && (KeyVal != "B")) && (KeyVal != ch.ToString()))
+                else if (((KeyVal != "b") && (KeyVal != "B")) && (KeyVal != "¿"))
                 {
                     if (KeyVal == "t")
                     {
@@ -953,9 +938,7 @@ namespace SinhalaNotePad
                         // plain key "a" is kept whole.
                         KeyVal = KeyVal.Replace("a", "");
                     }
-                    // The bound 0x1a (26) covers all 27 suffixes, so it must change whenever
-                    // arSuffixes gains or loses entries.
-                    for (int i = 0; i <= 0x1a; i++)
+                    for (int i = 0; i < arSuffixes.Length; i++)
                     {
                         // Lookups that come back blank are skipped. When that happens, list
                         // positions no longer match arSuffixes indices, and the letter shortcuts in
