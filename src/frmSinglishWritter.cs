@@ -356,7 +356,7 @@ namespace SinhalaNotePad
 
                 // The handle from a successful attach is the only sender whose WM_COPYDATA is
                 // accepted below. It stays zero until then.
-                if ((uint)status == (uint)SkypeAttachStatus.Success)
+                if (status == SkypeAttachStatus.Success)
                     HSkype = m.WParam;
 
                 if (status == SkypeAttachStatus.Available)

@@ -224,7 +224,7 @@ namespace SinhalaNotePad.DAL
                     dsDictionary.AcceptChanges();
 
                     MemoryStream ms = new MemoryStream();
-                    dsDictionary.WriteXml((Stream)ms);
+                    dsDictionary.WriteXml(ms);
                     objSecure.EncryptFile(ms, Common.clsGlobal.glbSinglisDictionaryFile, Common.clsGlobal.glbKey);
                 }
 
@@ -309,7 +309,7 @@ namespace SinhalaNotePad.DAL
                 
                 // One write after the loop. If any word fails, nothing from the batch is saved.
                 MemoryStream ms = new MemoryStream(); 
-                dsSD.WriteXml((Stream)ms);
+                dsSD.WriteXml(ms);
                 objSecure.EncryptFile(ms, Common.clsGlobal.glbSinglisDictionaryFile, Common.clsGlobal.glbKey);
 
                 return true;
@@ -373,7 +373,7 @@ namespace SinhalaNotePad.DAL
                 // to each other.
                 result = dsDictionary.Tables[0].Select("ID LIKE '%'", "SEV");
 
-                if (MessageBox.Show("You are about to re-index " + result.Length.ToString() + " words. Press OK to continue.", "Sinhala Notepad V1.0", MessageBoxButtons.OKCancel, MessageBoxIcon.Question) == DialogResult.Cancel)
+                if (MessageBox.Show("You are about to re-index " + result.Length.ToString() + " words. Press OK to continue.", Messages.clsMessages.strCaption, MessageBoxButtons.OKCancel, MessageBoxIcon.Question) == DialogResult.Cancel)
                     return false;
 
                 for (int i = 0; i < result.Length; i++)
@@ -395,7 +395,7 @@ namespace SinhalaNotePad.DAL
                 dsNewIndexed.AcceptChanges();
 
                 MemoryStream ms = new MemoryStream();
-                dsNewIndexed.WriteXml((Stream)ms);
+                dsNewIndexed.WriteXml(ms);
                 clsSecurity objSecure = new clsSecurity();
                 objSecure.EncryptFile(ms, Common.clsGlobal.glbSinglisDictionaryFile, Common.clsGlobal.glbKey);
 
@@ -442,7 +442,7 @@ namespace SinhalaNotePad.DAL
                 clsSecurity objSecure = new clsSecurity();
 
                 MemoryStream ms = new MemoryStream();
-                dsNewSmallDic.WriteXml((Stream)ms);
+                dsNewSmallDic.WriteXml(ms);
                 objSecure.EncryptFile(ms, Application.StartupPath + @"\DataFiles\SmallDic.enc", Common.clsGlobal.glbKey);
               
                 return true; 

@@ -23,7 +23,7 @@ namespace SinhalaNotePad.SkypeApp
             try
             {
                 SkypeChat = new SKYPE4COMLib.ChatClass();
-                SkypeChat = ((SKYPE4COMLib.ISkype)this.SkypeApp).CreateChatWith(UserID);
+                SkypeChat = this.SkypeApp.CreateChatWith(UserID);
                 return true;
             }
             catch
@@ -36,7 +36,7 @@ namespace SinhalaNotePad.SkypeApp
         {
             try
             {
-                ((SKYPE4COMLib.IChat)SkypeChat).SendMessage(message);
+                SkypeChat.SendMessage(message);
 				return true;
             }
             catch
@@ -51,11 +51,11 @@ namespace SinhalaNotePad.SkypeApp
 			try
             {
                 SKYPE4COMLib.IUser user;
-                SKYPE4COMLib.UserCollection friends = ((SKYPE4COMLib.ISkype)this.SkypeApp).Friends;
-                names = new string[((SKYPE4COMLib.IUserCollection)friends).Count];
-                for (int i = 1; i <= ((SKYPE4COMLib.IUserCollection)friends).Count; i++)
+                SKYPE4COMLib.UserCollection friends = this.SkypeApp.Friends;
+                names = new string[friends.Count];
+                for (int i = 1; i <= friends.Count; i++)
                 {
-                    user = (SKYPE4COMLib.IUser)((SKYPE4COMLib.IUserCollection)friends)[i];
+                    user = friends[i];
                     names[i-1] = user.FullName.ToString() + "-(" + user.Handle.ToString() + ")";
                 }
 				return names;

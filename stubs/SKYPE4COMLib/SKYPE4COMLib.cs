@@ -8,30 +8,13 @@ namespace SKYPE4COMLib
     using System.Collections.Generic;
     using System.IO;
 
-    public interface ISkype
-    {
-        UserCollection Friends { get; }
-        Chat CreateChatWith(string Username);
-    }
-
-    public interface IChat
-    {
-        ChatMessage SendMessage(string MessageText);
-    }
-
     public interface IUser
     {
         string FullName { get; }
         string Handle { get; }
     }
 
-    public interface IUserCollection
-    {
-        int Count { get; }
-        User this[int Index] { get; }
-    }
-
-    public class Skype : ISkype
+    public class Skype
     {
         internal static string FilePath(string name)
         {
@@ -73,7 +56,7 @@ namespace SKYPE4COMLib
     {
     }
 
-    public class Chat : IChat
+    public class Chat
     {
         private readonly string strHandle;
 
@@ -117,7 +100,7 @@ namespace SKYPE4COMLib
         public string Handle { get; private set; }
     }
 
-    public class UserCollection : IUserCollection
+    public class UserCollection
     {
         private readonly List<User> users;
 
